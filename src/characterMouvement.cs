@@ -303,8 +303,8 @@ public class characterMouvement : MonoBehaviour {
     private void MortPlayer()
     {
         HpPlayer = Mathf.Clamp(HpPlayer, 0, MaxHp);
-        // Divides by 10 and not by MaxHp, so 6 HP fills 60%.
-        hpContenue.fillAmount = (HpPlayer / 10);
+        // The bar shows HP over MaxHp, so 6 of 6 HP fills it.
+        hpContenue.fillAmount = (HpPlayer / MaxHp);
         if (HpPlayer <= 0)
         {
             // Death is called every frame while HP is 0, not once.

@@ -94,6 +94,7 @@ namespace UnityEngine
                 foreach (Transform child in g.transform) Remove(child.gameObject);
                 g.transform.Detach();
                 objects.Remove(g);
+                foreach (var c in g.components) c.destroyed = true;
             }
             else if (obj is Component c) c.gameObject.components.Remove(c);
             obj.destroyed = true;
