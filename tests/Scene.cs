@@ -31,6 +31,13 @@ public abstract class Scene
     protected static void Exit(Component c, Collider other) => c.gameObject.SendMessage("OnTriggerExit", other);
     protected static Animator Anim(string name) => GameObject.Find(name).GetComponent<Animator>();
 
+    protected static Camera Cam(string name = "_Main Camera")
+    {
+        var cam = Make(name, new Vector3(0, 0, -10), typeof(Camera));
+        cam.tag = "MainCamera";
+        return cam.GetComponent<Camera>();
+    }
+
     // A prefab: a template under an inactive parent, so that only its copies run.
     protected static GameObject Template(string name, params Type[] components)
     {
