@@ -27,8 +27,8 @@ public class SoundManager : MonoBehaviour {
 	
 		audi = GetComponent<AudioSource>();
 
-		// The volume already includes master and SFX here, and Update multiplies them in again
-		// each frame.
+		// The volume given is kept; the one played includes SFX and master, as Update keeps it.
+		mysoundVolume = volume;
 		volume = volume*Parallax.soundSFXVolume*Parallax.soundMasterVolume;
 
 		if(onStart){
@@ -37,13 +37,13 @@ public class SoundManager : MonoBehaviour {
 			}else{
 				// Random.Range on floats is rounded, so randomAmplitude (x, y) must stay within
 				// the indices of sound.
-				audi.PlayOneShot(sound[Mathf.RoundToInt(Random.Range(randomAmplitude.x,randomAmplitude.y))],volume*Parallax.soundSFXVolume*Parallax.soundMasterVolume);
+				audi.PlayOneShot(sound[Mathf.RoundToInt(Random.Range(randomAmplitude.x,randomAmplitude.y))],volume);
 			}
 		}
 	}
 	
 	void Update () {
-		volume = volume*Parallax.soundSFXVolume*Parallax.soundMasterVolume;
+		volume = mysoundVolume*Parallax.soundSFXVolume*Parallax.soundMasterVolume;
 		timerX = Mathf.Clamp(timerX, 0,3);
 		// x = 1 locks enter, stay and exit sounds for 0.5 s, since only enter sets it.
 		if(x != 0){

@@ -49,7 +49,6 @@ public class Parallax : MonoBehaviour {
 	}
 	
 	void Update () {
-			soundMaster();
 		for(int i = 0; i < Backgrounds.Length; i++){
 
 			// Previous minus current: a camera moving right pushes the layers left.
@@ -61,15 +60,6 @@ public class Parallax : MonoBehaviour {
 			Backgrounds[i].position = Vector3.Lerp(Backgrounds[i].position, backgroundTargetPos, smooting*Time.deltaTime);
 		}
 		previousCamPos = cam.position;
-	}
-
-	void soundMaster(){
-
-		// Runs every frame, so with master below 1 the SFX and music volumes keep shrinking toward
-		// 0 until the sliders set them again.
-		soundSFXVolume = soundSFXVolume*  soundMasterVolume;
-		soundMusicVolume = soundMusicVolume* soundMasterVolume;
-
 	}
 
 	public void soundSlider(){
