@@ -51,7 +51,7 @@ public class EnemyTests : Scene
         Assert.Equal(x, ai.transform.position.x, 3);
 
         ai.gameObject.SendMessage("EventInst");
-        Assert.Equal(ai.transform, GameObject.Find("Bite(Clone)").transform.parent);
+        Assert.Same(ai.transform, GameObject.Find("Bite(Clone)").transform.parent);
         var combo = ai.GetComponent<clicAction>().myCode;
         ai.gameObject.SendMessage("EventDestru");
         EngineLoop.Run(0.56f);
@@ -145,7 +145,7 @@ public class EnemyTests : Scene
         var combo = Combo();
         EngineLoop.Frame();
         var code = combo.myCode;
-        Assert.Equal(GameObject.Find("Canvas").transform, code.transform.parent);
+        Assert.Same(GameObject.Find("Canvas").transform, code.transform.parent);
         Assert.Equal("Left(Clone)", combo.suiteObj[1].name);
         Assert.Equal("Right(Clone)", combo.suiteObj[2].name);
         Assert.False(code.activeSelf);

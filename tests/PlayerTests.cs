@@ -150,7 +150,7 @@ public class PlayerTests : Scene
         EngineLoop.Frame();
         var check = Zone("SaveZone", new Vector3(4, 0, 0));
         Enter(hero, check);
-        Assert.Equal(check.transform, save.actualCheck);
+        Assert.Same(check.transform, save.actualCheck);
         Assert.True(Anim("imgSave").GetBool("On"));
         Anim("imgSave").SetBool("On", false);
         Enter(hero, check);

@@ -73,7 +73,7 @@ public class ProgressTests : Scene
         Assert.Equal(new[] { 1, 3, 4, 5 }, new[] { ui.Buttons_0.Count, ui.Buttons_1.Count, ui.Buttons_2.Count, ui.Buttons_3.Count });
         var b = ui.Buttons_2[2];
         Assert.Equal("Button(Clone)_2-3", b.name);
-        Assert.Equal(ui.ButtonParent_2, b.parent);
+        Assert.Same(ui.ButtonParent_2, b.parent);
         Assert.Equal(0.425f, ((RectTransform)b).anchorMin.y);
         Assert.Equal("2.3 RUN !", b.GetComponentInChildren<Text>().text);
         Assert.False(b.GetComponentInChildren<Text>().enabled);
