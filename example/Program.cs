@@ -26,7 +26,7 @@ class Program
 
 		Input.SetAxis("Horizontal", 1);
 		Input.SetButton("Jump", true);
-		bool saved = false, fell = false;
+		bool saved = false, fell = false, dead = false;
 		for (int frame = 1; frame <= 400; frame++)
 		{
 			if (frame == 5) Input.SetButton("Jump", false);
@@ -44,6 +44,11 @@ class Program
 				Input.SetAxis("Horizontal", 0);
 				player.SendMessage("OnTriggerEnter", pit.GetComponent<BoxCollider>());
 				Console.WriteLine($"fell into the pit at {p}");
+			}
+			if (dead != hero.deathState)
+			{
+				dead = hero.deathState;
+				Console.WriteLine(dead ? $"died: HP {hero.HpPlayer}, the fade closes: {fondu.GetBool("Close")}" : $"respawned at the checkpoint {p} with HP {hero.HpPlayer}, the fade opens");
 			}
 			if (frame % 20 == 0 || frame < 6)
 				Console.WriteLine($"t={frame * 0.02f:F2}s player {p} grounded {player.GetComponent<CharacterController>().isGrounded} HP {hero.HpPlayer} bar {hpFill.fillAmount:F2} dead {hero.deathState} fade closed {fondu.GetBool("Close")} camera {camera.transform.position}");

@@ -92,7 +92,7 @@ public class CameraSoundTests : Scene
 
 		var looker = Make("Looker").transform;
 		StaticUtils.LookAt2D(looker, Make("Down", new Vector3(0, -2, 0)).transform);
-		Assert.Equal(-1, (looker.localRotation * -Vector3.right).y, 3);
+		Assert.Equal(-1, (-looker.right).y, 3);
 	}
 
 	[Fact]

@@ -182,10 +182,10 @@ public class LevelTests : Scene
 		upright.transform.SetParent(carrier.transform);
 		carrier.transform.rotation = Quaternion.Euler(0, 0, 30);
 		EngineLoop.Run(1);
-		Assert.Equal(-1, (spinner.transform.rotation * Vector3.right).x, 3);
-		Assert.Equal(0.5f, (wheel.transform.rotation * Vector3.right).y, 3);
-		Assert.InRange(Mathf.Acos((leaf.transform.rotation * Vector3.right).x) * Mathf.Rad2Deg, 0, 15.01f);
+		Assert.Equal(-1, spinner.transform.right.x, 3);
+		Assert.Equal(0.5f, wheel.transform.right.y, 3);
+		Assert.InRange(Mathf.Acos(leaf.transform.right.x) * Mathf.Rad2Deg, 0, 15.01f);
 		Assert.Equal(1, Mathf.Abs(leaf.transform.localScale.x));
-		Assert.Equal(1, (upright.transform.rotation * Vector3.right).x, 3);
+		Assert.Equal(1, upright.transform.right.x, 3);
 	}
 }
