@@ -61,6 +61,7 @@ namespace UnityEngine
 
 		static void Phase(string message)
 		{
+			// Checked again at each call, since an earlier call may turn an object off.
 			foreach (var b in Running(true))
 				if (b.started && b.enabled && b.gameObject.activeInHierarchy) Call(b, message);
 		}

@@ -35,15 +35,21 @@ namespace UnityEngine
 			foreach (var c in map.Values.OfType<Component>())
 				for (var t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (f.GetValue(c) is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(c, mapped);
-						else if (f.GetValue(c) is Object[] array && array.Any(e => (object)e != null && map.ContainsKey(e)))
-						{
-							var remapped = (Object[])array.Clone();
-							for (int i = 0; i < array.Length; i++)
-								if ((object)array[i] != null && map.TryGetValue(array[i], out var m)) remapped[i] = m;
-							f.SetValue(c, remapped);
-						}
+					{
+						var value = f.GetValue(c);
+						var remapped = Remap(value, map);
+						if (!ReferenceEquals(value, remapped)) f.SetValue(c, remapped);
+					}
 			return (T)map[original];
+		}
+
+		static object Remap(object value, Dictionary<Object, Object> map)
+		{
+			if (value is Object o) return map.TryGetValue(o, out var copy) ? copy : o;
+			if (value is not Object[] array || !array.Any(e => e is not null && map.ContainsKey(e))) return value;
+			var remapped = (Object[])array.Clone();
+			for (int i = 0; i < array.Length; i++) remapped[i] = (Object)Remap(array[i], map);
+			return remapped;
 		}
 
 		static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
@@ -53,9 +59,17 @@ namespace UnityEngine
 			map[source] = copy;
 			foreach (var c in source.components)
 			{
-				var cc = c is Transform ? copy.transform : (Component)c.MemberwiseClone();
-				if (cc != copy.transform) { cc.gameObject = copy; cc.Copied(); copy.components.Add(cc); }
-				else { var t = (Transform)c; copy.transform.localScale = t.localScale; if (c is RectTransform r) ((RectTransform)cc).Set(r); }
+				if (c is Transform t)
+				{
+					copy.transform.localScale = t.localScale;
+					if (t is RectTransform r) ((RectTransform)copy.transform).Set(r);
+					map[c] = copy.transform;
+					continue;
+				}
+				var cc = (Component)c.MemberwiseClone();
+				cc.gameObject = copy;
+				cc.Copied();
+				copy.components.Add(cc);
 				map[c] = cc;
 			}
 			foreach (Transform child in source.transform)
@@ -90,12 +104,12 @@ namespace UnityEngine
 
 		public void SetActive(bool value) => activeSelf = value;
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public T GetComponentInParent<T>() => GetComponent<T>() is T c && c != null ? c : transform.parent == null ? default : transform.parent.gameObject.GetComponentInParent<T>();
+		public T GetComponentInParent<T>() => GetComponent<T>() is T c ? c : transform.parent == null ? default : transform.parent.gameObject.GetComponentInParent<T>();
 		public T GetComponentInChildren<T>()
 		{
-			if (GetComponent<T>() is T c && c != null) return c;
+			if (GetComponent<T>() is T c) return c;
 			foreach (Transform child in transform)
-				if (child.gameObject.activeSelf && child.gameObject.GetComponentInChildren<T>() is T found && found != null) return found;
+				if (child.gameObject.activeSelf && child.gameObject.GetComponentInChildren<T>() is T found) return found;
 			return default;
 		}
 
