@@ -55,6 +55,7 @@ public class EnemyTests : Scene
 		ai.gameObject.SendMessage("EventDestru");
 		EngineLoop.Run(0.56f);
 		Assert.True(anima.GetBool("Death"));
+		Assert.Equal(0, ai.GetComponent<HpManager>().HP);
 		Assert.False(combo);
 		Assert.True(ai);
 		EngineLoop.Run(0.7f);
