@@ -191,7 +191,7 @@ namespace UnityEngine
 		{
 			Vector3 worldPosition = position, worldScale = lossyScale;
 			Quaternion worldRotation = rotation;
-			parentTransform?.children.Remove(this);
+			Detach();
 			parentTransform = p;
 			p?.children.Add(this);
 			if (!worldPositionStays) return;
