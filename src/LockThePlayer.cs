@@ -24,8 +24,7 @@ public class LockThePlayer : MonoBehaviour {
 
     public void CharacterAllow(int _onOff)
     {
-        // Input on the keyboard path is multiplied by this value, so 0 freezes the player and 1
-        // frees them.
+        // Input is multiplied by this value, so 0 freezes the player and 1 frees them.
         chara.multiplierCinematic = _onOff;
     }
 

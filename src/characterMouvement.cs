@@ -22,6 +22,8 @@ public class characterMouvement : MonoBehaviour {
     private CharacterController controller;
     private Animator anima;
     private int multiplier = 1;
+    private float myStartSpeed;
+    private float myStartJumpSpeed;
     private bool faceRight = true;
     public bool jumpPressed;
     public bool jumpPressedDouble;
@@ -49,6 +51,8 @@ public class characterMouvement : MonoBehaviour {
     void Start () {
         controller = GetComponent<CharacterController>();
         anima = GetComponent<Animator>();
+        myStartSpeed = speed;
+        myStartJumpSpeed = jumpSpeed;
         HpContenant = GameObject.Find("Hp Display");
         hpContenue = GameObject.Find("Hp_Fill").GetComponent<Image>();
         anima.SetBool("Eat", false);
@@ -63,10 +67,8 @@ public class characterMouvement : MonoBehaviour {
 
         if(joyStick != null && joyStick.gameObject.activeSelf == true)
         {
-            // The touch path skips multiplierCinematic, so a cinematic lock only blocks the
-            // keyboard.
-            usedX = joyStick.Horizontal() * 1.2f;
-            usedY = joyStick.Vertical() * 1.2f;
+            usedX = joyStick.Horizontal() * 1.2f * multiplierCinematic;
+            usedY = joyStick.Vertical() * 1.2f * multiplierCinematic;
         }
         else
         {
@@ -75,10 +77,9 @@ public class characterMouvement : MonoBehaviour {
         }
         
         
-        // After eating, multiplier is 0 and both speeds stay at 0, since setting multiplier back
-        // to 1 does not restore them.
-        speed = speed * multiplier;
-        jumpSpeed = jumpSpeed * multiplier;
+        // While eating, multiplier is 0 and both speeds are 0; the start speeds come back after.
+        speed = myStartSpeed * multiplier;
+        jumpSpeed = myStartJumpSpeed * multiplier;
         mouvement();
         animations();
         KbEvent();
@@ -139,9 +140,8 @@ public class characterMouvement : MonoBehaviour {
             jumpCount = 0;
             //Ajoute le dash uniquement si un dash est demandée
             if(timerDash <= 0.1f) { moveDirection = new Vector3(usedX, 0, 0); }
-            else { moveDirection = new Vector3(dashDir.x * speed, 0, 0); }
-            // Running speed is usedX times speed; during a dash it is dashDir.x times speed
-            // squared, because speed is applied twice.
+            else { moveDirection = new Vector3(dashDir.x, 0, 0); }
+            // Running speed is usedX times speed; during a dash it is dashDir.x times speed.
             moveDirection = transform.TransformDirection(moveDirection);
             moveDirection *= speed;
             //Ajoute les saut
@@ -269,8 +269,7 @@ public class characterMouvement : MonoBehaviour {
         if (col.tag == "Plateforme")
         {
             transform.parent = null;
-            // An all-zero quaternion is not a unit rotation.
-            transform.rotation = new Quaternion(0,0,0,0);
+            transform.rotation = Quaternion.identity;
         }
     }
 

@@ -25,6 +25,12 @@ public class PlayerTests : Scene
 		Assert.True(hero.transform.position.y > 1);
 		EngineLoop.Run(1);
 		Assert.Equal(0, hero.transform.position.y);
+
+		Enter(hero, Zone("Marmelade"));
+		EngineLoop.Run(0.1f);
+		Anim("_Character").SetBool("Eat", false);
+		EngineLoop.Run(0.1f);
+		Assert.Equal(6, hero.speed);
 	}
 
 	static float Press(characterMouvement hero)
@@ -66,7 +72,7 @@ public class PlayerTests : Scene
 		Input.SetAxis("Horizontal", 0);
 		float start = hero.transform.position.x;
 		EngineLoop.Run(0.4f);
-		Assert.True(hero.transform.position.x - start > 5);
+		Assert.Equal(2.4f, hero.transform.position.x - start, 2);
 		start = hero.transform.position.x;
 		EngineLoop.Run(0.2f);
 		Assert.Equal(start, hero.transform.position.x, 2);
@@ -85,6 +91,9 @@ public class PlayerTests : Scene
 		pad.OnPointerDown(new PointerEventData { position = new Vector2(100, 0) });
 		Assert.Equal(1, pad.inputVector.x, 3);
 		Assert.Equal(100, knob.anchoredPosition.x, 3);
+		EngineLoop.Run(1);
+		Assert.InRange(hero.transform.position.x, 7f, 7.4f);
+		hero.multiplierCinematic = 0;
 		EngineLoop.Run(1);
 		Assert.InRange(hero.transform.position.x, 7f, 7.4f);
 
