@@ -25,7 +25,7 @@ public class BossAi : MonoBehaviour {
     private int myPreceHp;
     public GameObject myHpHUD;
     private int stateAction = -1;
-    private int precedenteAction = -2;
+    private int precedenteAction = -1;
     public float distanceStart = 10f;
     public GameObject uiBoss;
     // Use this for initialization
@@ -176,6 +176,7 @@ public class BossAi : MonoBehaviour {
     public void GainHp(int HpBonus)
     {
         hpmana.HP += HpBonus;
+        myPreceHp = Mathf.Clamp(hpmana.HP, 0, hpmana.MaxHp);
         GameObject gj = GameObject.Find("Hp Boss");
         gj.GetComponentInParent<Animator>().SetTrigger("Heal");
     }

@@ -11,7 +11,7 @@ public class BulletScript : MonoBehaviour {
     public float lifeTime = 4;
     private float timerExplo;
     public bool useG;
-    public float gravity = -0.2f;
+    public float gravity = 0.2f;
     public float gravityEvo = 1f;
     // Use this for initialization
     void Start () {

@@ -29,7 +29,7 @@ public class KillTriggerActive : MonoBehaviour {
 		if(col.tag == "Player"){
 			// Keyboard needs the axis fully down (-1); the joystick accepts -0.90 or lower.
 			if(Input.GetAxis("Vertical") <= -1
-			|| JoyStick.inputVector.z <= -0.90){
+			|| JoyStick && JoyStick.inputVector.z <= -0.90){
 				startDestruction = true;
 			}
 		}

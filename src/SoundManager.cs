@@ -45,7 +45,7 @@ public class SoundManager : MonoBehaviour {
 	void Update () {
 		volume = mysoundVolume*Parallax.soundSFXVolume*Parallax.soundMasterVolume;
 		timerX = Mathf.Clamp(timerX, 0,3);
-		// x = 1 locks enter, stay and exit sounds for 0.5 s, since only enter sets it.
+		// For 0.5 s, x = 1 (enter) locks enter, stay and exit sounds; x = 2 (stay) locks enter and stay.
 		if(x != 0){
 					timerX += Time.deltaTime;
 			}
@@ -70,7 +70,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider col){
-		if(x == 0 && onExit){
+		if(x != 1 && onExit){
 			if(col.tag == "Player"){
 				if(!randomSound){
 					audi.PlayOneShot(sound[4],volume);
@@ -89,6 +89,7 @@ public class SoundManager : MonoBehaviour {
 				}else{
 					audi.PlayOneShot(sound[Mathf.RoundToInt(Random.Range(randomAmplitude.x,randomAmplitude.y))],volume);
 				}
+				x = 2;
 			}
 		}
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
  
 public class StaticUtils {
 	
-	public static void timerIncre(float timing){
+	public static void timerIncre(ref float timing){
 		timing += Time.deltaTime;
 	}
 

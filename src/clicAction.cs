@@ -135,6 +135,7 @@ public class clicAction : MonoBehaviour {
 					else{
 						GetComponentInParent<HpManager>().HP -= degatsPris;
 					}
+					statuActuel = 0;
 				}
 			}
 			
@@ -187,6 +188,7 @@ public class clicAction : MonoBehaviour {
 					else{
 						GetComponentInParent<HpManager>().HP -= degatsPris;
 					}
+					statuActuel = 0;
 				}
 			}
 		}

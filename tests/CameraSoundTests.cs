@@ -149,6 +149,7 @@ public class CameraSoundTests : Scene
 		Exit(sounds, player);
 		EngineLoop.Run(0.52f);
 		Stay(sounds, player);
+		Stay(sounds, player);
 		Exit(sounds, player);
 		go.SendMessage("SoundEvent", 5);
 		go.GetComponent<animationEvent>().PlaySound(3);

@@ -144,6 +144,7 @@ public class EnemyTests : Scene
 		Click(combo, "Fire2");
 		Assert.NotNull(GameObject.Find("Tentacle(Clone)"));
 		Assert.Equal(4, combo.GetComponent<HpManager>().HP);
+		Assert.Equal(0, combo.statuActuel);
 	}
 
 	[Fact]
@@ -181,5 +182,6 @@ public class EnemyTests : Scene
 		right.ActivBool();
 		EngineLoop.Frame();
 		Assert.Equal(4, combo.GetComponent<HpManager>().HP);
+		Assert.Equal(0, combo.statuActuel);
 	}
 }
