@@ -174,7 +174,7 @@ public class IA_basique : MonoBehaviour {
 
     void EventInst()
     {
-        GameObject gj = Instantiate(AtkEventObj, FxSpawnPos.position, transform.rotation) as GameObject;
+        GameObject gj = Instantiate(AtkEventObj, FxSpawnPos.position, transform.rotation);
         gj.transform.SetParent(transform);
     }
     void EventDestru()

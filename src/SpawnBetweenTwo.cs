@@ -25,7 +25,7 @@ public class SpawnBetweenTwo : MonoBehaviour {
 			Vector3 pos = new Vector3(transform.localPosition.x+Random.Range(A.localPosition.x,B.localPosition.x),
 			                          transform.localPosition.y,
 			                          transform.localPosition.z);
-			go = Instantiate(TheObj,pos,Quaternion.identity) as GameObject;
+			go = Instantiate(TheObj,pos,Quaternion.identity);
 			go.transform.SetParent(gameObject.transform);
 			timerInst = 0;
 		}

@@ -161,7 +161,7 @@ public class UI_LevelButtons : MonoBehaviour {
 		// Without ButtonPrefab no buttons are built, and the lists stay empty.
 		for (int i = 0; i < title.Count; i++) {
 			if(ButtonPrefab){
-				GameObject go = Instantiate(ButtonPrefab, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				GameObject go = Instantiate(ButtonPrefab, Vector3.zero, Quaternion.identity);
 				go.name = go.name+name[i];
 				go.transform.SetParent(buttonParent, false);
 				go.GetComponent<RectTransform>().anchorMin = min[i];

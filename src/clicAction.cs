@@ -44,7 +44,7 @@ public class clicAction : MonoBehaviour {
 	void Start () {
 		// Phone mode is read once here, so later changes are ignored.
 		phonePortage = Parallax.modeTelephone;
-		myCode = Instantiate(code, transform.position, Quaternion.identity) as GameObject;
+		myCode = Instantiate(code, transform.position, Quaternion.identity);
 		myCode.transform.SetParent(GameObject.Find("Canvas").transform);
 		myCode.SetActive(false);
 		
@@ -55,12 +55,12 @@ public class clicAction : MonoBehaviour {
 		
 		foreach(var click in suiteClic){
 			if(click == 0){
-				var newObj = Instantiate(imgClicG, new Vector3(myCode.transform.position.x+positionObj, myCode.transform.position.y, myCode.transform.position.z), Quaternion.identity)as GameObject;
+				var newObj = Instantiate(imgClicG, new Vector3(myCode.transform.position.x+positionObj, myCode.transform.position.y, myCode.transform.position.z), Quaternion.identity);
 				newObj.transform.SetParent(myCode.transform);
 			}
 			else{
-				var newObj2 = Instantiate(imgClicD, new Vector3(myCode.transform.position.x+positionObj, myCode.transform.position.y, myCode.transform.position.z), Quaternion.identity)as GameObject;
-				newObj2.transform.SetParent(myCode.transform);
+				var newObj = Instantiate(imgClicD, new Vector3(myCode.transform.position.x+positionObj, myCode.transform.position.y, myCode.transform.position.z), Quaternion.identity);
+				newObj.transform.SetParent(myCode.transform);
 			}
 			// Icons sit 80 units apart, so the third starts at x+160.
 			positionObj+=80;
@@ -102,7 +102,7 @@ public class clicAction : MonoBehaviour {
 				if(clicG.onAclic){
 					statuActuel++;
 					suiteObj[statuActuel].SetActive(false);
-					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity)as GameObject;
+					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity);
 					NewFsfx.transform.SetParent(transform);
 				}
 				else if(clicD.onAclic){ 
@@ -120,7 +120,7 @@ public class clicAction : MonoBehaviour {
 				else if(clicD.onAclic){
 					statuActuel++;
 					suiteObj[statuActuel].SetActive(false);
-					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity)as GameObject;
+					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity);
 					NewFsfx.transform.SetParent(transform);
 				}
 			}
@@ -128,7 +128,7 @@ public class clicAction : MonoBehaviour {
 			// Damage goes to the HpManager on this object, or else on a parent.
 			if(statuActuel >= suiteClic.Length){
 				if(doDam){
-					var newTent = Instantiate(tentacle, transform.position+offsetTent, Quaternion.identity) as GameObject;
+					Instantiate(tentacle, transform.position+offsetTent, Quaternion.identity);
 					if(GetComponent<HpManager>()){
 						GetComponent<HpManager>().HP -= degatsPris;
 					}
@@ -158,7 +158,7 @@ public class clicAction : MonoBehaviour {
 				if(Input.GetButtonDown("Fire1")){
 					statuActuel++;
 					suiteObj[statuActuel].SetActive(false);
-					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity)as GameObject;
+					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity);
 					NewFsfx.transform.SetParent(transform);
 				}
 				else if(Input.GetButtonDown("Fire2")){
@@ -174,14 +174,14 @@ public class clicAction : MonoBehaviour {
 				else if(Input.GetButtonDown("Fire2")){
 					statuActuel++;
 					suiteObj[statuActuel].SetActive(false);
-					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity)as GameObject;
+					var NewFsfx = Instantiate(falshSFX, transform.position+offsetSFX, Quaternion.identity);
 					NewFsfx.transform.SetParent(transform);
 				}
 			}
 			
 			if(statuActuel >= suiteClic.Length){
 				if(doDam){
-					var newTent = Instantiate(tentacle, transform.position+offsetTent, Quaternion.identity) as GameObject;
+					Instantiate(tentacle, transform.position+offsetTent, Quaternion.identity);
 					if(GetComponent<HpManager>()){
 						GetComponent<HpManager>().HP -= degatsPris;
 					}
