@@ -128,8 +128,7 @@ public class BossAi : MonoBehaviour {
         float cHP = GetComponent<HpManager>().HP;
         float cMHP = GetComponent<HpManager>().MaxHp;
         // Converted to float so the division does not truncate to 0.
-        float calc = cHP / cMHP;
-        uiBoss.GetComponent<Image>().fillAmount = calc;
+        uiBoss.GetComponent<Image>().fillAmount = cHP / cMHP;
         if (GetComponent<HpManager>().HP <= 0)
         {
             aiAction = -1;

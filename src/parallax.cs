@@ -64,14 +64,9 @@ public class Parallax : MonoBehaviour {
 
 	public void soundSlider(){
 		// The slider objects are found by name and must be present in the scene when this runs.
-		float newSoundM = GameObject.Find("SliderMaster").GetComponent<Slider>().value;
-		soundMasterVolume = newSoundM;
-
-		float newSoundMu = GameObject.Find("SliderMusic").GetComponent<Slider>().value;
-		soundMusicVolume = newSoundMu;
-
-		float newSound = GameObject.Find("SliderSFX").GetComponent<Slider>().value;
-		soundSFXVolume = newSound;
+		soundMasterVolume = GameObject.Find("SliderMaster").GetComponent<Slider>().value;
+		soundMusicVolume = GameObject.Find("SliderMusic").GetComponent<Slider>().value;
+		soundSFXVolume = GameObject.Find("SliderSFX").GetComponent<Slider>().value;
 	}
 	
 }
